@@ -1,0 +1,131 @@
+// Stand-in for the Unity engine: the host's side. It keeps the scene's objects and runs a frame:
+// Start, the physics step and its triggers, Update, coroutines, removals, then a scene load.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine.SceneManagement;
+
+namespace UnityEngine
+{
+    public static class Host
+    {
+        internal class Routine { public MonoBehaviour owner; public IEnumerator steps; public double due; }
+
+        const double Slack = 1e-4; // float frame times summed up fall a hair short of a whole wait
+        static double now;
+        static readonly List<Routine> routines = new List<Routine>();
+        static readonly List<(GameObject gameObject, double due)> doomed = new List<(GameObject, double)>();
+        static HashSet<(BoxCollider2D, BoxCollider2D)> touching = new HashSet<(BoxCollider2D, BoxCollider2D)>();
+
+        /// <summary>The objects of the active scene; prefabs are kept out of it.</summary>
+        public static readonly List<GameObject> Objects = new List<GameObject>();
+        public static string Scene = "";
+        /// <summary>Called with a scene's name when that scene loads, to build its objects.</summary>
+        public static Action<string> Build;
+
+        public static GameObject Prefab(string name)
+        {
+            var prefab = new GameObject(name);
+            Objects.Remove(prefab);
+            return prefab;
+        }
+
+        /// <summary>Sets a field as Unity's inspector would, private serialized fields included.</summary>
+        public static void Set(object target, string field, object value) =>
+            target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
+
+        /// <summary>Forgets every object, routine and input, and sets the clock to zero.</summary>
+        public static void Reset()
+        {
+            Objects.Clear(); routines.Clear(); doomed.Clear(); touching.Clear();
+            now = 0; Time.time = 0; Scene = ""; SceneManager.pending = null; Application.hasQuit = false;
+            Input.mousePosition = Vector3.zero; Input.axes.Clear(); Input.buttonsDown.Clear(); Input.keysUp.Clear();
+        }
+
+        /// <summary>Runs one frame of deltaTime seconds.</summary>
+        public static void Step(float deltaTime)
+        {
+            now += deltaTime;
+            Time.time = (float)now;
+            Time.deltaTime = deltaTime;
+            foreach (var m in Scripts())
+                if (!m.started && Live(m)) { m.started = true; Send(m, "Start"); }
+            Physics(deltaTime);
+            foreach (var m in Scripts())
+                if (m.started && Live(m)) Send(m, "Update");
+            routines.RemoveAll(r => !r.owner);
+            foreach (var r in routines.ToArray())
+                if (r.due <= now + Slack && r.owner) { routines.Remove(r); Guard(() => Resume(r)); }
+            for (int i = 0; i < doomed.Count; i++)
+                if (doomed[i].due <= now + Slack) { var g = doomed[i].gameObject; doomed.RemoveAt(i--); Remove(g); }
+            if (SceneManager.pending != null)
+            {
+                Scene = SceneManager.pending;
+                SceneManager.pending = null;
+                while (Objects.Count > 0) Remove(Objects[0]);
+                doomed.Clear(); routines.Clear(); touching.Clear();
+                Build?.Invoke(Scene);
+            }
+            Input.buttonsDown.Clear();
+            Input.keysUp.Clear();
+        }
+
+        internal static void Resume(Routine r)
+        {
+            if (!r.steps.MoveNext()) return;
+            r.due = now + ((r.steps.Current as WaitForSeconds)?.seconds ?? 0);
+            routines.Add(r);
+        }
+
+        internal static void Doom(GameObject g, float t) => doomed.Add((g, now + t));
+
+        static void Remove(GameObject g)
+        {
+            if (g.removed) return;
+            g.removed = true;
+            Objects.Remove(g);
+            foreach (var m in g.components.OfType<MonoBehaviour>()) Send(m, "OnDestroy");
+        }
+
+        static List<MonoBehaviour> Scripts() => Objects.SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
+
+        static bool Live(Behaviour b) => b.enabled && b.gameObject.activeInHierarchy && !b.gameObject.removed;
+
+        static void Physics(float deltaTime)
+        {
+            foreach (var body in Objects.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<Rigidbody2D>()).Where(b => b).ToList())
+                body.transform.position += (Vector3)(body.velocity * deltaTime);
+            var colliders = Objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<BoxCollider2D>()).Where(c => c.enabled).ToList();
+            var current = new HashSet<(BoxCollider2D, BoxCollider2D)>();
+            var entered = new List<(BoxCollider2D, BoxCollider2D)>();
+            for (int i = 0; i < colliders.Count; i++)
+                for (int j = i + 1; j < colliders.Count; j++)
+                {
+                    BoxCollider2D a = colliders[i], b = colliders[j];
+                    Vector3 pa = a.transform.position, pb = b.transform.position;
+                    if (a.gameObject == b.gameObject || Math.Abs(pa.x - pb.x) * 2 >= a.size.x + b.size.x || Math.Abs(pa.y - pb.y) * 2 >= a.size.y + b.size.y) continue;
+                    current.Add((a, b));
+                    if (!touching.Contains((a, b)) && !touching.Contains((b, a))) entered.Add((a, b));
+                }
+            touching = current;
+            foreach (var (a, b) in entered)
+            {
+                foreach (var m in a.gameObject.components.OfType<MonoBehaviour>()) Send(m, "OnTriggerEnter2D", b);
+                foreach (var m in b.gameObject.components.OfType<MonoBehaviour>()) Send(m, "OnTriggerEnter2D", a);
+            }
+        }
+
+        /// <summary>Calls a script's message by name, as Unity does; an error is logged, as on Unity's console.</summary>
+        static void Send(MonoBehaviour m, string message, params object[] args) =>
+            Guard(() => m.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+                ?.Invoke(m, BindingFlags.DoNotWrapExceptions, null, args, null));
+
+        static void Guard(Action action)
+        {
+            try { action(); }
+            catch (Exception e) { Debug.Log(e); }
+        }
+    }
+}
