@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -13,6 +15,17 @@ public abstract class SceneTest
         var g = new GameObject(tag) { tag = tag };
         g.transform.position = new Vector3(x, y, 0);
         return g;
+    }
+
+    /// <summary>What the action writes to standard error: Unity's console and the speaker's stand-in.</summary>
+    protected static string Stderr(Action action)
+    {
+        var old = Console.Error;
+        var written = new StringWriter();
+        Console.SetError(written);
+        try { action(); }
+        finally { Console.SetError(old); }
+        return written.ToString();
     }
 
     protected static void Run(int frames, float deltaTime = 0.02f)

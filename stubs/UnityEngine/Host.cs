@@ -40,7 +40,7 @@ namespace UnityEngine
         public static void Reset()
         {
             Objects.Clear(); routines.Clear(); doomed.Clear(); touching.Clear();
-            now = 0; Time.time = 0; Scene = ""; SceneManager.pending = null; Application.hasQuit = false;
+            now = 0; Time.time = 0; Scene = ""; Build = null; SceneManager.pending = null; Application.hasQuit = false;
             Input.mousePosition = Vector3.zero; Input.axes.Clear(); Input.buttonsDown.Clear(); Input.keysUp.Clear();
         }
 
