@@ -57,7 +57,7 @@ namespace UnityEngine
                 if (m.started && Live(m)) Send(m, "Update");
             routines.RemoveAll(r => !r.owner);
             foreach (var r in routines.ToArray())
-                if (r.due <= now + Slack && r.owner) { routines.Remove(r); Guard(() => Resume(r)); }
+                if (r.due <= now + Slack) { routines.Remove(r); Guard(() => Resume(r)); }
             for (int i = 0; i < doomed.Count; i++)
                 if (doomed[i].due <= now + Slack) { var g = doomed[i].gameObject; doomed.RemoveAt(i--); Remove(g); }
             if (SceneManager.pending != null)
