@@ -91,13 +91,14 @@ namespace UnityEngine
 
         static List<MonoBehaviour> Scripts() => Objects.SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
 
-        static bool Live(Behaviour b) => b.enabled && b.gameObject.activeInHierarchy && !b.gameObject.removed;
+        static bool Live(Behaviour b) => b.enabled && b.gameObject.activeInHierarchy;
 
         static void Physics(float deltaTime)
         {
-            foreach (var body in Objects.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<Rigidbody2D>()).Where(b => b).ToList())
+            var active = Objects.Where(g => g.activeInHierarchy).ToList();
+            foreach (var body in active.Select(g => g.GetComponent<Rigidbody2D>()).Where(b => b))
                 body.transform.position += (Vector3)(body.velocity * deltaTime);
-            var colliders = Objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<BoxCollider2D>()).Where(c => c.enabled).ToList();
+            var colliders = active.SelectMany(g => g.components.OfType<BoxCollider2D>()).Where(c => c.enabled).ToList();
             var current = new HashSet<(BoxCollider2D, BoxCollider2D)>();
             var entered = new List<(BoxCollider2D, BoxCollider2D)>();
             for (int i = 0; i < colliders.Count; i++)
