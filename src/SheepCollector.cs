@@ -42,12 +42,11 @@ public class SheepCollector : MonoBehaviour
                 // destroyed.
                 StartCoroutine(waveSpawner.SpawnWave());
             }
-            else if (waveSpawner.sheepIndex == 3)
+            else if (waveSpawner.sheepIndex == 3 && !waveSpawner.bossHasSpawned)
             {
                 Debug.Log("The boss is here and he's hungry");
                 scoreText.text = "Defeat the Boss!";
-                // Further completions after index 3 keep calling this, spawning another boss each
-                // time.
+                // Only once: further completions after index 3 spawn no other boss.
                 waveSpawner.SpawnBoss();
             }
         }
