@@ -14,10 +14,10 @@ public class PlayerMovement : MonoBehaviour
         myRigidBody = GetComponent<Rigidbody2D>();
     }
 
-    // Update is called once per frame
-    void Update()
+    // FixedUpdate is called once per physics step, which applies the MovePosition
+    void FixedUpdate()
     {
-        // Reset every frame so releasing the keys stops movement instead of reusing the last
+        // Reset every step so releasing the keys stops movement instead of reusing the last
         // input.
         change = Vector2.zero; //change is re initialized from a vector 2
         //update the change var with new positions

@@ -51,8 +51,9 @@ public class ProjectileController : MonoBehaviour
     }
     private void OnDestroy()
     {
-        // Runs on every destruction, including the one-second timeout and scene unload, so the
-        // sound prefab spawns in all cases.
+        // Runs on every destruction, including the one-second timeout, so the sound prefab spawns;
+        // not while the scene unloads, where it would be left behind.
+        if (!gameObject.scene.isLoaded) return;
         Instantiate(soundToPlayPrefab, transform.position, transform.rotation);
     }
 

@@ -13,7 +13,7 @@ public class Timer : MonoBehaviour {
 	private void Update()
 	{
 		//Creating floats for game's timer
-		float timer = Time.time;
+		float timer = Time.timeSinceLevelLoad;
 		//hour 0:00
 		string hour = ((int)timer / 60).ToString().PadLeft(1, '0');
 		//second 0.00

@@ -20,6 +20,9 @@ public class PlayerTests : SceneTest
         Input.axes.Clear();
         Run(10);
         Assert.Equal(2, player.transform.position.x, 3);
+        Input.axes["Horizontal"] = 1;
+        Run(50, 0.01f); // frames twice as fast as physics: still speed units a second
+        Assert.Equal(4.5, player.transform.position.x, 3);
     }
 
     static (GameObject, PlayerHealth, Image[]) Player(int numOfZ)

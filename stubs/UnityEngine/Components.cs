@@ -10,12 +10,13 @@ namespace UnityEngine
     public enum CursorMode { Auto }
     public enum KeyCode { UpArrow }
 
-    /// <summary>Top-down: no gravity; the frame step moves the body by velocity * deltaTime.</summary>
+    /// <summary>Top-down: no gravity; each physics step moves the body to its last MovePosition, then by velocity * step.</summary>
     public class Rigidbody2D : Component
     {
         public Vector2 velocity;
         public float mass = 1;
-        public void MovePosition(Vector2 position) => transform.position = position;
+        internal Vector2? moveTo;
+        public void MovePosition(Vector2 position) => moveTo = position;
         public void AddForce(Vector2 force, ForceMode2D mode) => velocity = velocity + force * (1 / mass);
     }
 
@@ -61,7 +62,7 @@ namespace UnityEngine
 
     public static class Time
     {
-        public static float time, deltaTime;
+        public static float time, deltaTime, timeSinceLevelLoad;
     }
 
     public static class Random

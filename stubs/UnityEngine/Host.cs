@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: the host's side. It keeps the scene's objects and runs a frame:
-// Start, the physics step and its triggers, Update, coroutines, removals, then a scene load.
+// Start, the fixed steps (FixedUpdate, physics, triggers), Update, coroutines, removals, then a scene load.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -14,7 +14,9 @@ namespace UnityEngine
         internal class Routine { public MonoBehaviour owner; public IEnumerator steps; public double due; }
 
         const double Slack = 1e-4; // float frame times summed up fall a hair short of a whole wait
-        static double now;
+        const float FixedDeltaTime = 0.02f; // physics runs at this rate, whatever the frame time
+        static double now, fixedNow, loadedAt;
+        internal static bool unloading;
         static readonly List<Routine> routines = new List<Routine>();
         static readonly List<(GameObject gameObject, double due)> doomed = new List<(GameObject, double)>();
         static HashSet<(BoxCollider2D, BoxCollider2D)> touching = new HashSet<(BoxCollider2D, BoxCollider2D)>();
@@ -40,7 +42,7 @@ namespace UnityEngine
         public static void Reset()
         {
             Objects.Clear(); routines.Clear(); doomed.Clear(); touching.Clear();
-            now = 0; Time.time = 0; Scene = ""; Build = null; SceneManager.pending = null; Application.hasQuit = false;
+            now = fixedNow = loadedAt = 0; Time.time = 0; Scene = ""; Build = null; SceneManager.pending = null; Application.hasQuit = false;
             Input.mousePosition = Vector3.zero; Input.axes.Clear(); Input.buttonsDown.Clear(); Input.keysUp.Clear();
         }
 
@@ -49,10 +51,16 @@ namespace UnityEngine
         {
             now += deltaTime;
             Time.time = (float)now;
-            Time.deltaTime = deltaTime;
+            Time.timeSinceLevelLoad = (float)(now - loadedAt);
             foreach (var m in Scripts())
                 if (!m.started && Live(m)) { m.started = true; Send(m, "Start"); }
-            Physics(deltaTime);
+            for (Time.deltaTime = FixedDeltaTime; fixedNow + FixedDeltaTime <= now + Slack; fixedNow += FixedDeltaTime)
+            {
+                foreach (var m in Scripts())
+                    if (m.started && Live(m)) Send(m, "FixedUpdate");
+                Physics(FixedDeltaTime);
+            }
+            Time.deltaTime = deltaTime;
             foreach (var m in Scripts())
                 if (m.started && Live(m)) Send(m, "Update");
             routines.RemoveAll(r => !r.owner);
@@ -64,7 +72,10 @@ namespace UnityEngine
             {
                 Scene = SceneManager.pending;
                 SceneManager.pending = null;
+                unloading = true;
                 while (Objects.Count > 0) Remove(Objects[0]);
+                unloading = false;
+                loadedAt = now;
                 doomed.Clear(); routines.Clear(); touching.Clear();
                 Build?.Invoke(Scene);
             }
@@ -97,7 +108,11 @@ namespace UnityEngine
         {
             var active = Objects.Where(g => g.activeInHierarchy).ToList();
             foreach (var body in active.Select(g => g.GetComponent<Rigidbody2D>()).Where(b => b))
+            {
+                if (body.moveTo is Vector2 to) body.transform.position = to;
+                body.moveTo = null;
                 body.transform.position += (Vector3)(body.velocity * deltaTime);
+            }
             var colliders = active.SelectMany(g => g.components.OfType<BoxCollider2D>()).Where(c => c.enabled).ToList();
             var current = new HashSet<(BoxCollider2D, BoxCollider2D)>();
             var entered = new List<(BoxCollider2D, BoxCollider2D)>();

@@ -62,6 +62,7 @@ namespace UnityEngine
             Host.Objects.Add(this);
         }
 
+        public SceneManagement.Scene scene => default;
         public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
         public void SetActive(bool value) => activeSelf = value;
         public bool CompareTag(string tag) => this.tag == tag;

@@ -11,6 +11,12 @@ namespace UnityEngine.UI
 
 namespace UnityEngine.SceneManagement
 {
+    /// <summary>The active scene: it is no longer loaded while its objects are removed for the next.</summary>
+    public struct Scene
+    {
+        public bool isLoaded => !Host.unloading;
+    }
+
     public static class SceneManager
     {
         internal static string pending;
