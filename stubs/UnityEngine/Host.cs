@@ -54,15 +54,14 @@ namespace UnityEngine
             Time.timeSinceLevelLoad = (float)(now - loadedAt);
             foreach (var m in Scripts())
                 if (!m.started && Live(m)) { m.started = true; Send(m, "Start"); }
-            for (Time.deltaTime = FixedDeltaTime; fixedNow + FixedDeltaTime <= now + Slack; fixedNow += FixedDeltaTime)
+            Time.deltaTime = FixedDeltaTime;
+            for (; fixedNow + FixedDeltaTime <= now + Slack; fixedNow += FixedDeltaTime)
             {
-                foreach (var m in Scripts())
-                    if (m.started && Live(m)) Send(m, "FixedUpdate");
+                SendStarted("FixedUpdate");
                 Physics(FixedDeltaTime);
             }
             Time.deltaTime = deltaTime;
-            foreach (var m in Scripts())
-                if (m.started && Live(m)) Send(m, "Update");
+            SendStarted("Update");
             routines.RemoveAll(r => !r.owner);
             foreach (var r in routines.ToArray())
                 if (r.due <= now + Slack) { routines.Remove(r); Guard(() => Resume(r)); }
@@ -101,6 +100,12 @@ namespace UnityEngine
         }
 
         static List<MonoBehaviour> Scripts() => Objects.SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
+
+        static void SendStarted(string message)
+        {
+            foreach (var m in Scripts())
+                if (m.started && Live(m)) Send(m, message);
+        }
 
         static bool Live(Behaviour b) => b.enabled && b.gameObject.activeInHierarchy;
 
