@@ -4,9 +4,6 @@ using UnityEngine.UI;
 public class Timer : MonoBehaviour {
 
 	public Text timerText;
-	public Timer()
-	{
-	}
 	private void Start()
 	{
 	}
