@@ -28,10 +28,9 @@ public class ProjectileController : MonoBehaviour
     void Move()
     {
         //Force mode 2d - feedback 
-        ForceMode2D FM = ForceMode2D.Impulse;
         // An impulse every frame keeps accelerating the projectile, with total force tied to frame
         // time.
-        myRigidbody.AddForce(transform.up * speed * Time.deltaTime, FM);
+        myRigidbody.AddForce(transform.up * speed * Time.deltaTime, ForceMode2D.Impulse);
     }
 
     void OnTriggerEnter2D(Collider2D other)
