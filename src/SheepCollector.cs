@@ -74,9 +74,8 @@ public class SheepCollector : MonoBehaviour
         if (other.CompareTag("Player"))
         {
             Collectable collectable = other.GetComponent<Collectable>();
-            // Compares the Unity object to false, so a destroyed or missing component is treated
-            // as absent.
-            if(collectable != false)
+            // A destroyed or missing component converts to false, so it is treated as absent.
+            if(collectable)
             {
                 // Zeroed after adding, so the same sheep are never counted twice.
                 UpdateSheepCount(collectable.sheepCount);
